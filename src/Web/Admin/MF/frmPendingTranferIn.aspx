@@ -1,0 +1,3 @@
+<%@ Page Language="C#" %>
+<!DOCTYPE html>
+<html><head><title>Pending Transfer In</title></head><body><h3>Pending Transfer In</h3></body></html>

@@ -1,0 +1,3 @@
+<%@ Page Language="C#" %>
+<!DOCTYPE html>
+<html><head><title>Market Watch</title></head><body><h3>Market Watch</h3></body></html>
