@@ -62,7 +62,7 @@ CONF
 }
 
 stop() {
-  [ -f "$RUN/nginx.pid" ] && nginx -c "$RUN/nginx.conf" -p "$RUN" -s quit || true
+  [ -f "$RUN/nginx.pid" ] && nginx -c "$RUN/nginx.conf" -p "$RUN" -s quit 2>/dev/null || true
   [ -f "$RUN/fastcgi.pid" ] && kill "$(cat "$RUN/fastcgi.pid")" 2>/dev/null || true
   rm -f "$RUN/fastcgi.pid"
   if [ -f "$RUN/rabbitmq.started" ]; then rabbitmqctl -q stop >/dev/null 2>&1 || true; epmd -kill >/dev/null 2>&1 || true; rm "$RUN/rabbitmq.started"; fi
