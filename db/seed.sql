@@ -12,3 +12,6 @@ insert into tblUser (sLoginUserId, sGroupId, sMFExchangeId, bActive, bAdmin) val
     ('C1004', 'FT01', '2', true, false), ('A9001', 'FT01', '1', true, true);
 insert into tblOnlineFolio values ('HDF', 'HD1001/01', 'C1001', 'FT01'), ('HDF', 'HD1001/02', 'C1001', 'FT01'),
     ('HDF', 'HD3003/01', 'C1003', 'FT01');
+-- C1003 placed form 1 while still active
+insert into tblTIOrder (nUserUniqueId) select nUserUniqueId from tblUser where sLoginUserId = 'C1003';
+insert into tblTIOrderDetail (nFormNo, nSchemeCode, sExistingFolioNo, nExistingUnits, nMergeOnline) values (1, 101, 'INACT01', 10, 0);

@@ -9,7 +9,7 @@ public class ExistingOrderTests
     public void SavedOrderViewedByFormNumberShowsItsRowsDisabledWithPrint()
     {
         var formNo = NewOrderTests.PlaceOrder("VIEW01");
-        var page = Browser.SignIn("C1002").Get(Browser.Page + "?Mode=VTIB&FormNo=" + formNo);
+        var page = Browser.SignIn("C1001").Get(Browser.Page + "?Mode=VTIB&FormNo=" + formNo);
         Assert.Equal("", page.Tag("ddlAMC"));
         Assert.Equal("C1001", page.Text("lblClientId"));
         Assert.Equal("HDFC Mutual Fund", page.Text("lblAMCName2"));
@@ -22,15 +22,17 @@ public class ExistingOrderTests
         Assert.Equal("", page.Tag("btnSubmit"));
         Assert.Contains("window.print(); return false;", page.Tag("btnPrint"));
         Assert.False(page.Disabled("btnPrint"));
+        Assert.Equal("VIEW01", Browser.SignIn("A9001").Get(Browser.Page + "?Mode=VTIP&FormNo=" + formNo).Value("txtExistingFolio1"));
     }
 
     [Fact]
-    public void UnknownFormNumberShowsItsMessageAndDisablesPrint()
+    public void UnknownFormNumberOrAnotherClientsOrderShowsItsMessageAndDisablesPrint()
     {
-        foreach (var formNo in new[] { "999999", "12a" })
+        foreach (var formNo in new[] { "999999", "12a", NewOrderTests.PlaceOrder("OTHER01") })
         {
-            var page = Browser.SignIn("C1001").Get(Browser.Page + "?Mode=VTIOE&FormNo=" + formNo);
+            var page = Browser.SignIn("C1002").Get(Browser.Page + "?Mode=VTIOE&FormNo=" + formNo);
             Assert.Equal(Browser.Msg("MF179"), page.Text("lblErrorMsg"));
+            Assert.Equal("", page.Value("txtExistingFolio1"));
             Assert.True(page.Disabled("btnPrint"));
         }
     }

@@ -80,10 +80,10 @@ public class NewOrderTests
     [Fact]
     public void FolioAlreadyPlacedOrOfAnotherClientAndBadRowsAreRefused()
     {
-        PlaceOrder("PLACED01");
+        PlaceOrder("PLACED'01");
         var page = Go("C1001", "HDF").Click("btnSubmit", new()
         {
-            ["ddlScheme1"] = "101", ["txtExistingFolio1"] = "placed01", ["txtExistingUnits1"] = "5",
+            ["ddlScheme1"] = "101", ["txtExistingFolio1"] = "placed'01", ["txtExistingUnits1"] = "5",
             ["ddlScheme2"] = "102", ["txtExistingFolio2"] = "HD3003/01", ["txtExistingUnits2"] = "5",
         });
         Assert.Contains(Browser.Msg("MF184"), page.Html);

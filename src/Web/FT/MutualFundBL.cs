@@ -4,6 +4,7 @@ using System.Linq;
 using System.Messaging;
 using Npgsql;
 using FT.GenericBL;
+using FT.UserBL;
 
 namespace FT.MutualFundBL
 {
@@ -54,9 +55,9 @@ namespace FT.MutualFundBL
             }
             DataSet dsStatus = SqlHelper.ExecuteDataset(strConString,
                 "select case when exists (select 1 from tblOnlineFolio where sAMCCode = @p2 and upper(sClientAccountNo) = upper(@p3) and sLoginUserId = @p0 and sGroupId = @p1) then -1 " +
-                "when exists (select 1 from tblTIOrderDetail d join tblScheme s using (nSchemeCode) where s.sAMCCode = @p2 and d.sExistingFolioNo = upper(@p3)) then -3 " +
+                "when exists (select 1 from tblTIOrderDetail d join tblScheme s using (nSchemeCode) where s.sAMCCode = @p2 and upper(d.sExistingFolioNo) = upper(@p4)) then -3 " +
                 "when exists (select 1 from tblOnlineFolio where sAMCCode = @p2 and upper(sClientAccountNo) = upper(@p3)) then -4 else 0 end",
-                strUserId, strGroupId, strAMCCode, strFolioNo);
+                strUserId, strGroupId, strAMCCode, strFolioNo, MFCommonMethods.ReplaceApostrophe(strFolioNo));
             return Convert.ToInt32(dsStatus.Tables[0].Rows[0][0]);
         }
     }
@@ -140,7 +141,7 @@ namespace FT.MutualFundBL
         }
         /// <summary>
         /// Function to get an order by its form number: its rows in table 0, its AMC and client in table 1;
-        /// an unknown form number fails with the message text in Messages[0]
+        /// an unknown form number, or another client's order unless the user is an administrator, fails with the message text in Messages[0]
         /// </summary>
         public static GenericResponse GetTransferInDetails(string strConString, string strFormNo)
         {
@@ -152,7 +153,8 @@ namespace FT.MutualFundBL
                     "select nSchemeCode, sExistingFolioNo, nExistingUnits, case when nMergeOnline = 1 then 'Yes' else 'No' end as nMergeOnline, sOnlineFolio " +
                     "from tblTIOrderDetail where nFormNo = @p0 order by nDetailId; " +
                     "select s.sAMCCode, u.sLoginUserId from tblTIOrder o join tblUser u using (nUserUniqueId) join tblTIOrderDetail d using (nFormNo) " +
-                    "join tblScheme s using (nSchemeCode) where o.nFormNo = @p0 limit 1", nFormNo);
+                    "join tblScheme s using (nSchemeCode) where o.nFormNo = @p0 and (@p1 or o.nUserUniqueId = @p2) limit 1",
+                    nFormNo, GenericConfigManager.IsAdminUser, SessionManager.GetLoggedinUser.UserUniqueId);
             }
             if (objGenericResponse.ResponseStatus && objGenericResponse.ResponseDataset.Tables[1].Rows.Count > 0)
             {

@@ -68,7 +68,7 @@ public partial class MF_frmTransferInOrder : FT.BasePage
                     {
                         hdMode.Value = "V";
                         SetDetails(nvcCollection["AMCCode"]);
-                        if (!string.IsNullOrEmpty(nvcCollection["SchemeCode"]))
+                        if (!string.IsNullOrEmpty(nvcCollection["SchemeCode"]) && ddlScheme1.Items.FindByValue(nvcCollection["SchemeCode"]) != null)
                         {
                             ddlScheme1.SelectedValue = nvcCollection["SchemeCode"];
                         }
