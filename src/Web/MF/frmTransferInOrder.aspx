@@ -79,8 +79,8 @@
         </table>
         <p>I confirm that the above details are correct.<br />Yours faithfully,<br /><br />(Signature of the client)</p>
     </div>
-    <div id="dvOrderButons" runat="server" class="noprint">
-        <asp:Button ID="btnSubmit" runat="server" Text="Submit" OnClick="btnSumit_Click" />
+    <div id="dvOrderButtons" runat="server" class="noprint">
+        <asp:Button ID="btnSubmit" runat="server" Text="Submit" OnClick="btnSubmit_Click" />
         <asp:Button ID="btnClear" runat="server" Text="Clear" OnClick="btnClear_Click" />
         <asp:Button ID="btnPrint" runat="server" Text="Print" OnClientClick="window.print(); return false;" />
         <asp:Button ID="btnBack" runat="server" Text="Back" OnClick="btnBack_Click" />

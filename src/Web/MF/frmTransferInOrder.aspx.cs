@@ -55,8 +55,8 @@ public partial class MF_frmTransferInOrder : FT.BasePage
                         GenericResponse objGenericResponse = MFManager.GetTransferInDetails(SessionManager.GetLoggedinUser.UserInfo.MFConString,strFormNo);
                         if (objGenericResponse.ResponseStatus)
                         {
-                            DataSet dsTansferInDetail = objGenericResponse.ResponseDataset;
-                            SetDetails(dsTansferInDetail);
+                            DataSet dsTransferInDetail = objGenericResponse.ResponseDataset;
+                            SetDetails(dsTransferInDetail);
                         }
                         else
                         {
@@ -231,7 +231,7 @@ public partial class MF_frmTransferInOrder : FT.BasePage
                         lblBroker.Text = objMember.MemberName;
                         lblBrokerAddress.Text = objMember.Address1 + "<br />" + objMember.Address2 + "<br />" + objMember.Address3;
                         dvOrderDetails.Style.Add("display", "block");
-                        dvOrderButons.Style.Add("display", "block");
+                        dvOrderButtons.Style.Add("display", "block");
 
                         ddlScheme1.Focus();
                         BindOnlineFolio(); 
@@ -240,13 +240,13 @@ public partial class MF_frmTransferInOrder : FT.BasePage
                     {
                         lblErrorMsg.Text = MsgManager.GetMsgCodeValue("MF174");
                         dvOrderDetails.Style.Add("display", "none");
-                        dvOrderButons.Style.Add("display", "none");
+                        dvOrderButtons.Style.Add("display", "none");
                     }
                 }
                 else
                 {
                     dvOrderDetails.Style.Add("display", "none");
-                    dvOrderButons.Style.Add("display", "none");
+                    dvOrderButtons.Style.Add("display", "none");
                 }
             }
         }
@@ -340,7 +340,7 @@ public partial class MF_frmTransferInOrder : FT.BasePage
     /// </summary>
     /// <param name="sender"></param>
     /// <param name="e"></param>
-    protected void btnSumit_Click(object sender, EventArgs e)
+    protected void btnSubmit_Click(object sender, EventArgs e)
     {
         try
         {
@@ -477,7 +477,7 @@ public partial class MF_frmTransferInOrder : FT.BasePage
                     lblFormNo.Text = objGenericResponse.Messages[0];
                     ddlAMC.SelectedIndex = 0;
                     dvOrderDetails.Style.Add("display", "none");
-                    dvOrderButons.Style.Add("display", "none");
+                    dvOrderButtons.Style.Add("display", "none");
                     divConfirmPrint.Style.Add("display", "block");
 
                     //Queue message to AMC to intimate TI Order is placed
@@ -514,7 +514,7 @@ public partial class MF_frmTransferInOrder : FT.BasePage
         }
         catch (Exception Ex)
         {
-            ErrorLog.WriteLog("frmTranseferInOrder.aspx", "btnSumit_Click", GenericConfigManager.EXCEPTION_STACKTRACE_STATUS, Ex);
+            ErrorLog.WriteLog("frmTranseferInOrder.aspx", "btnSubmit_Click", GenericConfigManager.EXCEPTION_STACKTRACE_STATUS, Ex);
             lblErrorMsg.Text = MsgManager.GetMsgCodeValue("MF126");
         }
     }
@@ -656,7 +656,7 @@ public partial class MF_frmTransferInOrder : FT.BasePage
             if (hdMode.Value == "E")
             {
                 dvOrderDetails.Style.Add("display", "none");
-                dvOrderButons.Style.Add("display", "none");
+                dvOrderButtons.Style.Add("display", "none");
                 btnPrint.Visible = false;
                 btnBack.Visible = false;
 
@@ -717,16 +717,16 @@ public partial class MF_frmTransferInOrder : FT.BasePage
     /// <summary>
     /// Function to set the amc code,the amc name is set and also bind the scheme list
     /// </summary>
-    /// <param name="dsTansferInDetail"></param>
-    private void SetDetails(DataSet dsTansferInDetail)
+    /// <param name="dsTransferInDetail"></param>
+    private void SetDetails(DataSet dsTransferInDetail)
     {
         try
         {
-            ddlAMC.SelectedValue = dsTansferInDetail.Tables[1].Rows[0]["sAMCCode"].ToString();
-            BindSchemeList(dsTansferInDetail.Tables[1].Rows[0]["sAMCCode"].ToString());
+            ddlAMC.SelectedValue = dsTransferInDetail.Tables[1].Rows[0]["sAMCCode"].ToString();
+            BindSchemeList(dsTransferInDetail.Tables[1].Rows[0]["sAMCCode"].ToString());
             lblAMCName1.Text = ddlAMC.Items[ddlAMC.SelectedIndex].Text;
             lblAMCName2.Text = ddlAMC.Items[ddlAMC.SelectedIndex].Text;
-            lblClientId.Text = dsTansferInDetail.Tables[1].Rows[0]["sLoginUserId"].ToString();
+            lblClientId.Text = dsTransferInDetail.Tables[1].Rows[0]["sLoginUserId"].ToString();
             Member objMember = new Member(SessionManager.GetLoggedinUser.UserInfo.WEBADMINConString);
             GenericResponse objGenericResponse = null;
             if (ConfigManager.XPLAZA_ACTIVE_STATUS == "ON")
@@ -746,13 +746,13 @@ public partial class MF_frmTransferInOrder : FT.BasePage
             {
                 lblErrorMsg.Text = MsgManager.GetMsgCodeValue("MF174");
             }
-            int nCount = dsTansferInDetail.Tables[0].Rows.Count;
+            int nCount = dsTransferInDetail.Tables[0].Rows.Count;
             if (nCount >= 1)
             {
-                ddlScheme1.SelectedValue = dsTansferInDetail.Tables[0].Rows[0]["nSchemeCode"].ToString();
-                txtExistingFolio1.Text = dsTansferInDetail.Tables[0].Rows[0]["sExistingFolioNo"].ToString();
-                txtExistingUnits1.Text = dsTansferInDetail.Tables[0].Rows[0]["nExistingUnits"].ToString();
-                if (dsTansferInDetail.Tables[0].Rows[0]["nMergeOnline"].ToString() == "Yes")
+                ddlScheme1.SelectedValue = dsTransferInDetail.Tables[0].Rows[0]["nSchemeCode"].ToString();
+                txtExistingFolio1.Text = dsTransferInDetail.Tables[0].Rows[0]["sExistingFolioNo"].ToString();
+                txtExistingUnits1.Text = dsTransferInDetail.Tables[0].Rows[0]["nExistingUnits"].ToString();
+                if (dsTransferInDetail.Tables[0].Rows[0]["nMergeOnline"].ToString() == "Yes")
                 {
                     radMergewithOnline1.Items[0].Selected = true;
                     radMergewithOnline1.Items[1].Selected = false;
@@ -763,8 +763,8 @@ public partial class MF_frmTransferInOrder : FT.BasePage
                     radMergewithOnline1.Items[1].Selected = true;
                 }
                 ListItem objItem1 = new ListItem();
-                objItem1.Text = dsTansferInDetail.Tables[0].Rows[0]["sOnlineFolio"].ToString();
-                objItem1.Value = dsTansferInDetail.Tables[0].Rows[0]["sOnlineFolio"].ToString();
+                objItem1.Text = dsTransferInDetail.Tables[0].Rows[0]["sOnlineFolio"].ToString();
+                objItem1.Value = dsTransferInDetail.Tables[0].Rows[0]["sOnlineFolio"].ToString();
                 ddlOnlineFolio1.Items.Clear();
                 ddlOnlineFolio1.Items.Add(objItem1);
                 ddlOnlineFolio1.Items[0].Selected = true;
@@ -772,10 +772,10 @@ public partial class MF_frmTransferInOrder : FT.BasePage
             }
             if (nCount >= 2)
             {
-                ddlScheme2.SelectedValue = dsTansferInDetail.Tables[0].Rows[1]["nSchemeCode"].ToString();
-                txtExistingFolio2.Text = dsTansferInDetail.Tables[0].Rows[1]["sExistingFolioNo"].ToString();
-                txtExistingUnits2.Text = dsTansferInDetail.Tables[0].Rows[1]["nExistingUnits"].ToString();
-                if (dsTansferInDetail.Tables[0].Rows[1]["nMergeOnline"].ToString() == "Yes")
+                ddlScheme2.SelectedValue = dsTransferInDetail.Tables[0].Rows[1]["nSchemeCode"].ToString();
+                txtExistingFolio2.Text = dsTransferInDetail.Tables[0].Rows[1]["sExistingFolioNo"].ToString();
+                txtExistingUnits2.Text = dsTransferInDetail.Tables[0].Rows[1]["nExistingUnits"].ToString();
+                if (dsTransferInDetail.Tables[0].Rows[1]["nMergeOnline"].ToString() == "Yes")
                 {
                     radMergewithOnline2.Items[0].Selected = true;
                     radMergewithOnline2.Items[1].Selected = false;
@@ -786,18 +786,18 @@ public partial class MF_frmTransferInOrder : FT.BasePage
                     radMergewithOnline2.Items[1].Selected = true;
                 }
                 ListItem objItem2 = new ListItem();
-                objItem2.Text = dsTansferInDetail.Tables[0].Rows[1]["sOnlineFolio"].ToString();
-                objItem2.Value = dsTansferInDetail.Tables[0].Rows[1]["sOnlineFolio"].ToString();
+                objItem2.Text = dsTransferInDetail.Tables[0].Rows[1]["sOnlineFolio"].ToString();
+                objItem2.Value = dsTransferInDetail.Tables[0].Rows[1]["sOnlineFolio"].ToString();
                 ddlOnlineFolio2.Items.Clear();
                 ddlOnlineFolio2.Items.Add(objItem2);
                 ddlOnlineFolio2.Items[0].Selected = true;
             }
             if (nCount >= 3)
             {
-                ddlScheme3.SelectedValue = dsTansferInDetail.Tables[0].Rows[2]["nSchemeCode"].ToString();
-                txtExistingFolio3.Text = dsTansferInDetail.Tables[0].Rows[2]["sExistingFolioNo"].ToString();
-                txtExistingUnits3.Text = dsTansferInDetail.Tables[0].Rows[2]["nExistingUnits"].ToString();
-                if (dsTansferInDetail.Tables[0].Rows[2]["nMergeOnline"].ToString() == "Yes")
+                ddlScheme3.SelectedValue = dsTransferInDetail.Tables[0].Rows[2]["nSchemeCode"].ToString();
+                txtExistingFolio3.Text = dsTransferInDetail.Tables[0].Rows[2]["sExistingFolioNo"].ToString();
+                txtExistingUnits3.Text = dsTransferInDetail.Tables[0].Rows[2]["nExistingUnits"].ToString();
+                if (dsTransferInDetail.Tables[0].Rows[2]["nMergeOnline"].ToString() == "Yes")
                 {
                     radMergewithOnline3.Items[0].Selected = true;
                     radMergewithOnline3.Items[1].Selected = false;
@@ -808,18 +808,18 @@ public partial class MF_frmTransferInOrder : FT.BasePage
                     radMergewithOnline3.Items[1].Selected = true;
                 }
                 ListItem objItem3 = new ListItem();
-                objItem3.Text = dsTansferInDetail.Tables[0].Rows[2]["sOnlineFolio"].ToString();
-                objItem3.Value = dsTansferInDetail.Tables[0].Rows[2]["sOnlineFolio"].ToString();
+                objItem3.Text = dsTransferInDetail.Tables[0].Rows[2]["sOnlineFolio"].ToString();
+                objItem3.Value = dsTransferInDetail.Tables[0].Rows[2]["sOnlineFolio"].ToString();
                 ddlOnlineFolio3.Items.Clear();
                 ddlOnlineFolio3.Items.Add(objItem3);
                 ddlOnlineFolio3.Items[0].Selected = true;
             }
             if (nCount >= 4)
             {
-                ddlScheme4.SelectedValue = dsTansferInDetail.Tables[0].Rows[3]["nSchemeCode"].ToString();
-                txtExistingFolio4.Text = dsTansferInDetail.Tables[0].Rows[3]["sExistingFolioNo"].ToString();
-                txtExistingUnits4.Text = dsTansferInDetail.Tables[0].Rows[3]["nExistingUnits"].ToString();
-                if (dsTansferInDetail.Tables[0].Rows[3]["nMergeOnline"].ToString() == "Yes")
+                ddlScheme4.SelectedValue = dsTransferInDetail.Tables[0].Rows[3]["nSchemeCode"].ToString();
+                txtExistingFolio4.Text = dsTransferInDetail.Tables[0].Rows[3]["sExistingFolioNo"].ToString();
+                txtExistingUnits4.Text = dsTransferInDetail.Tables[0].Rows[3]["nExistingUnits"].ToString();
+                if (dsTransferInDetail.Tables[0].Rows[3]["nMergeOnline"].ToString() == "Yes")
                 {
                     radMergewithOnline4.Items[0].Selected = true;
                     radMergewithOnline4.Items[1].Selected = false;
@@ -830,18 +830,18 @@ public partial class MF_frmTransferInOrder : FT.BasePage
                     radMergewithOnline4.Items[1].Selected = true;
                 }
                 ListItem objItem4 = new ListItem();
-                objItem4.Text = dsTansferInDetail.Tables[0].Rows[3]["sOnlineFolio"].ToString();
-                objItem4.Value = dsTansferInDetail.Tables[0].Rows[3]["sOnlineFolio"].ToString();
+                objItem4.Text = dsTransferInDetail.Tables[0].Rows[3]["sOnlineFolio"].ToString();
+                objItem4.Value = dsTransferInDetail.Tables[0].Rows[3]["sOnlineFolio"].ToString();
                 ddlOnlineFolio4.Items.Clear();
                 ddlOnlineFolio4.Items.Add(objItem4);
                 ddlOnlineFolio4.Items[0].Selected = true;
             }
             if (nCount >= 5)
             {
-                ddlScheme5.SelectedValue = dsTansferInDetail.Tables[0].Rows[4]["nSchemeCode"].ToString();
-                txtExistingFolio5.Text = dsTansferInDetail.Tables[0].Rows[4]["sExistingFolioNo"].ToString();
-                txtExistingUnits5.Text = dsTansferInDetail.Tables[0].Rows[4]["nExistingUnits"].ToString();
-                if (dsTansferInDetail.Tables[0].Rows[4]["nMergeOnline"].ToString() == "Yes")
+                ddlScheme5.SelectedValue = dsTransferInDetail.Tables[0].Rows[4]["nSchemeCode"].ToString();
+                txtExistingFolio5.Text = dsTransferInDetail.Tables[0].Rows[4]["sExistingFolioNo"].ToString();
+                txtExistingUnits5.Text = dsTransferInDetail.Tables[0].Rows[4]["nExistingUnits"].ToString();
+                if (dsTransferInDetail.Tables[0].Rows[4]["nMergeOnline"].ToString() == "Yes")
                 {
                     radMergewithOnline5.Items[0].Selected = true;
                     radMergewithOnline5.Items[1].Selected = false;
@@ -852,8 +852,8 @@ public partial class MF_frmTransferInOrder : FT.BasePage
                     radMergewithOnline5.Items[1].Selected = true;
                 }
                 ListItem objItem5 = new ListItem();
-                objItem5.Text = dsTansferInDetail.Tables[0].Rows[4]["sOnlineFolio"].ToString();
-                objItem5.Value = dsTansferInDetail.Tables[0].Rows[4]["sOnlineFolio"].ToString();
+                objItem5.Text = dsTransferInDetail.Tables[0].Rows[4]["sOnlineFolio"].ToString();
+                objItem5.Value = dsTransferInDetail.Tables[0].Rows[4]["sOnlineFolio"].ToString();
                 ddlOnlineFolio5.Items.Clear();
                 ddlOnlineFolio5.Items.Add(objItem5);
                 ddlOnlineFolio5.Items[0].Selected = true;

@@ -7,7 +7,7 @@ using System.Web.UI.WebControls;
 public partial class MF_frmTransferInOrder
 {
     protected HiddenField hdMode;
-    protected HtmlGenericControl dvTextMessage, dvOrderDetails, dvOrderButons, divConfirmPrint;
+    protected HtmlGenericControl dvTextMessage, dvOrderDetails, dvOrderButtons, divConfirmPrint;
     protected Label lblConfigMessage, lblErrorMsg, lblAMC, lblAMCName1, lblAMCName2, lblClientId, lblBroker, lblBrokerAddress, lblFormNo;
     protected Literal FTWebLiteral2, FTWebLiteral3, FTWebLiteral4, FTWebLiteral5;
     protected DropDownList ddlAMC, ddlScheme1, ddlScheme2, ddlScheme3, ddlScheme4, ddlScheme5;
