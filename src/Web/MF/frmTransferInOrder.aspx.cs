@@ -106,7 +106,7 @@ public partial class MF_frmTransferInOrder : FT.BasePage
         }
         catch (Exception Ex)
         {
-            ErrorLog.WriteLog("frmTranseferInOrder.aspx", "Page_Load", GenericConfigManager.EXCEPTION_STACKTRACE_STATUS, Ex);
+            ErrorLog.WriteLog("frmTransferInOrder.aspx", "Page_Load", GenericConfigManager.EXCEPTION_STACKTRACE_STATUS, Ex);
         }
     }
     /// <summary>
@@ -127,7 +127,7 @@ public partial class MF_frmTransferInOrder : FT.BasePage
          }
          catch (Exception Ex)
          {
-             ErrorLog.WriteLog("frmTranseferInOrder.aspx", "btnGo_Click", GenericConfigManager.EXCEPTION_STACKTRACE_STATUS, Ex);
+             ErrorLog.WriteLog("frmTransferInOrder.aspx", "BindAMCList", GenericConfigManager.EXCEPTION_STACKTRACE_STATUS, Ex);
          }
     }
     /// <summary>
@@ -199,7 +199,7 @@ public partial class MF_frmTransferInOrder : FT.BasePage
         }
         catch (Exception Ex)
         {
-            ErrorLog.WriteLog("frmTranseferInOrder.aspx", "btnGo_Click", GenericConfigManager.EXCEPTION_STACKTRACE_STATUS, Ex);
+            ErrorLog.WriteLog("frmTransferInOrder.aspx", "BindOnlineFolio", GenericConfigManager.EXCEPTION_STACKTRACE_STATUS, Ex);
         }
 
     }
@@ -252,7 +252,7 @@ public partial class MF_frmTransferInOrder : FT.BasePage
         }
         catch (Exception Ex)
         {
-            ErrorLog.WriteLog("frmTranseferInOrder.aspx", "btnGo_Click", GenericConfigManager.EXCEPTION_STACKTRACE_STATUS, Ex);
+            ErrorLog.WriteLog("frmTransferInOrder.aspx", "btnGo_Click", GenericConfigManager.EXCEPTION_STACKTRACE_STATUS, Ex);
         }
     }
 
@@ -331,7 +331,7 @@ public partial class MF_frmTransferInOrder : FT.BasePage
         }
         catch (Exception Ex)
         {
-            ErrorLog.WriteLog("frmTranseferInOrder.aspx", "btnGo_Click", GenericConfigManager.EXCEPTION_STACKTRACE_STATUS, Ex);
+            ErrorLog.WriteLog("frmTransferInOrder.aspx", "BindSchemeList", GenericConfigManager.EXCEPTION_STACKTRACE_STATUS, Ex);
         }
         return false;
     }
@@ -514,7 +514,7 @@ public partial class MF_frmTransferInOrder : FT.BasePage
         }
         catch (Exception Ex)
         {
-            ErrorLog.WriteLog("frmTranseferInOrder.aspx", "btnSubmit_Click", GenericConfigManager.EXCEPTION_STACKTRACE_STATUS, Ex);
+            ErrorLog.WriteLog("frmTransferInOrder.aspx", "btnSubmit_Click", GenericConfigManager.EXCEPTION_STACKTRACE_STATUS, Ex);
             lblErrorMsg.Text = MsgManager.GetMsgCodeValue("MF126");
         }
     }
@@ -711,7 +711,7 @@ public partial class MF_frmTransferInOrder : FT.BasePage
         }
         catch (Exception Ex)
         {
-            ErrorLog.WriteLog("frmTranseferInOrder.aspx", "DisableFields", GenericConfigManager.EXCEPTION_STACKTRACE_STATUS, Ex);
+            ErrorLog.WriteLog("frmTransferInOrder.aspx", "DisableFields", GenericConfigManager.EXCEPTION_STACKTRACE_STATUS, Ex);
         }
     }
     /// <summary>
@@ -861,7 +861,7 @@ public partial class MF_frmTransferInOrder : FT.BasePage
         }
         catch (Exception Ex)
         {
-            ErrorLog.WriteLog("frmTranseferInOrder.aspx", "SetDetails", GenericConfigManager.EXCEPTION_STACKTRACE_STATUS, Ex);
+            ErrorLog.WriteLog("frmTransferInOrder.aspx", "SetDetails", GenericConfigManager.EXCEPTION_STACKTRACE_STATUS, Ex);
         }
     }
     private void SetDetails(string strAMCCode)
@@ -894,7 +894,7 @@ public partial class MF_frmTransferInOrder : FT.BasePage
         }
         catch (Exception Ex)
         {
-            ErrorLog.WriteLog("frmTranseferInOrder.aspx", "SetDetails", GenericConfigManager.EXCEPTION_STACKTRACE_STATUS, Ex);
+            ErrorLog.WriteLog("frmTransferInOrder.aspx", "SetDetails", GenericConfigManager.EXCEPTION_STACKTRACE_STATUS, Ex);
         }
     }
 }
